@@ -1,0 +1,86 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+
+namespace SCTop
+{
+    static class Program
+    {
+        /// <summary>
+        /// アプリケーションのメイン エントリ ポイントです。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // アプリケーションで視覚効果を有効にします。
+
+            Application.EnableVisualStyles();
+
+            // このメソッドで、フォームのテキストをレンダリングする既定値が GDI+ 互換の値に設定されます。
+
+            Application.SetCompatibleTextRenderingDefault(false);
+
+
+
+            string st = Directory.GetCurrentDirectory();
+
+            string Command = "\"" + Application.ExecutablePath + "\"" + " -projectpath \"%1\"";
+
+            string sA = Application.ProductName;
+
+            string pPath = Application.ExecutablePath;
+
+            string[] cmds = Environment.GetCommandLineArgs();
+
+            string StartFile = "";
+            bool isStartFile = false;
+            string ParamString = "";
+            bool isParam = false;
+            string be = "";
+            // The first element is the executable path, which never contains either flag. Once a
+            // flag is seen it stays set, so every later argument replaces the value and the last
+            // argument on the line is the one used.
+            foreach (string cmd in cmds) {
+
+                be = be + cmd;
+
+                if (cmd.Contains("-projectpath")) {
+                    isStartFile = true;
+                }
+                else if (isStartFile) {
+                    StartFile = cmd;
+                }
+                if (cmd.Contains("-param")) {
+                    isParam = true;
+                }
+                else if (isParam) {
+                    ParamString = cmd;
+                }
+            }
+
+            // With no path on the command line, the last saved project path is used, and the
+            // default folder only when that setting is empty.
+            if (StartFile == "") {
+
+                if (Settings1.Default.LastPath_PRJ == "") {
+                    // The default path ends in a backslash, so it reads as a folder.
+                    StartFile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\AlleLix\\ScoutChecker\\";
+                }
+                else {
+                    StartFile = Settings1.Default.LastPath_PRJ;
+                }
+                
+            }
+
+            // The form is disposed once Run returns after the window closes.
+            using ( var frmSCTop = new SCTop.frmSCTop(StartFile, ParamString) ) {
+
+                Application.Run(frmSCTop);
+
+            }
+
+        }
+
+    }
+
+}
