@@ -4,6 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using KS_LIB;
 using System.IO;
+using System.Diagnostics;
+using System.ComponentModel;
 
 namespace KS_DRC
 {
@@ -151,6 +153,28 @@ namespace KS_DRC
                 MessageBox.Show("[NewPRJ] VALSANO Error  " + e.Source.ToString() + "が異常");
             }
         }
+        //チェック実行 cSCT.cBLの順にLib\のプログラムを起動し、止まったプログラム名を返す(すべて成功なら"")
+        public string RunSCT(string param)
+        {
+            cSCT.ResetPassed();
+            foreach (cMods m in cSCT.cBL)
+            {
+                try
+                {
+                    ProcessStartInfo psi = new ProcessStartInfo(cKS_MODEL.AppDir() + m.Path(),
+                        "-projectpath \"" + cKS_MODEL.PrjPath() + "\" -param \"" + param + "\"");
+                    psi.UseShellExecute = false;
+                    using (Process p = Process.Start(psi))
+                    {
+                        p.WaitForExit();
+                        if (p.ExitCode != 0) { return m.Bname(); }
+                    }
+                    m.Passed(true);
+                }
+                catch (Win32Exception) { return m.Bname(); }
+            }
+            return "";
+        }
         //DataGrid1をフォーマットに従って表示します
         private string Hyoji(ref DataGridView dgv1, ref DataGridView dgv2, List<cFile> fl, cBaseArray prjparam, string prj_path)
         {
@@ -270,7 +294,6 @@ namespace KS_DRC
                     {//未セットのものは行追加
                         foreach (string f in ofd.FileNames)
                         {
-                            // The row list that AddRow1 builds is not inserted into dgv here.
                             AddRow1(ref dgv, f);
                         }
                     }
@@ -506,7 +529,7 @@ namespace KS_DRC
             {
                 cFile new_file = new cFile();
                 new_file.SetValue(cSCC.clDGV1[(int)cSCC.iDGV1.FilePath].Key(), fn);
-                MakeRow1(ref dgv, new_file);
+                dgv.Rows.Add(MakeRow1(ref dgv, new_file).ToArray());
             }
             catch (ArgumentException e)
             {

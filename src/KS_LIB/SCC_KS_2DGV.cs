@@ -160,8 +160,13 @@ namespace KS_LIB
         /// </summary>
         public void MakeColumns(ref DataGridView dgv, List<cDGVCol> cols)
         {
+            //列の追加中は自動サイズ調整を止め、追加後に元のモードへ戻す
+            DataGridViewAutoSizeColumnsMode mode = dgv.AutoSizeColumnsMode;
             try
             {
+                dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
+                //現在セルが新規行にあるままだと、Monoでは列の作り直し後に新規行が戻らない
+                dgv.CurrentCell = null;
                 dgv.Columns.Clear();
                 foreach (var x in cols)
                 {
@@ -200,6 +205,7 @@ namespace KS_LIB
                 }
             }
             catch (ArgumentException Asx) { MessageBox.Show("VALSANO Error  " + Asx.Source.ToString() + "が異常"); }
+            finally { dgv.AutoSizeColumnsMode = mode; }
         }
 
     }

@@ -37,15 +37,19 @@ namespace SCTop
             string ParamString = "";
             bool isParam = false;
             string be = "";
-            // The first element is the executable path, which never contains either flag. Once a
-            // flag is seen it stays set, so every later argument replaces the value and the last
-            // argument on the line is the one used.
+            // The first element is the executable path, which never contains either flag. A flag
+            // stays set until the other flag is seen, so every later argument replaces its value
+            // and the last argument after it is the one used.
             foreach (string cmd in cmds) {
 
                 be = be + cmd;
 
                 if (cmd.Contains("-projectpath")) {
                     isStartFile = true;
+                    isParam = false;
+                }
+                else if (cmd.Contains("-param")) {
+                    isStartFile = false;
                 }
                 else if (isStartFile) {
                     StartFile = cmd;
