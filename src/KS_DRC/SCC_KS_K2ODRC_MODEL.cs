@@ -72,8 +72,7 @@ namespace KS_DRC
         //private
         private void File2Bufs(string fname)
         {
-            // A read failure is only written to the console, so callers cannot tell an unreadable
-            // file from an empty one.
+            // A read failure is written to the console and passed on to the caller.
             try
             {
                 _org.Clear();
@@ -91,6 +90,7 @@ namespace KS_DRC
             {
                 System.Console.WriteLine("[File2Bufs] The file could not be read:");
                 System.Console.WriteLine(e.Message);
+                throw new IOException(e.Message, e);
             }
         }
 
@@ -102,9 +102,7 @@ namespace KS_DRC
                 {
                     if (buf.Length > 0)
                     {
-                        // A non-empty line shorter than the token makes Substring throw, and the
-                        // outer catch then stops parsing every remaining line.
-                        if (buf.Substring(0, cSCC.token_filelist.Length) == cSCC.token_filelist)
+                        if (buf.StartsWith(cSCC.token_filelist))
                         {
                             //ファイルリスト
                             string tmp0 = buf.Substring(cSCC.token_filelist.Length, buf.Length - (cSCC.token_filelist.Length));
@@ -132,7 +130,7 @@ namespace KS_DRC
                                 _fl.Add(file);
                             }
                         }
-                        else if (buf.Substring(0, cSCC.token_prjparam.Length) == cSCC.token_prjparam)
+                        else if (buf.StartsWith(cSCC.token_prjparam))
                         {
                             //プロジェクトパラメータリスト
                             string tmp0 = buf.Substring(cSCC.token_prjparam.Length, buf.Length - (cSCC.token_prjparam.Length));
@@ -221,6 +219,7 @@ namespace KS_DRC
             {
                 System.Console.WriteLine("[Bufs2File] The file could not be write:");
                 System.Console.WriteLine(e.Message);
+                throw new IOException(e.Message, e);
             }
         }
 
@@ -252,9 +251,7 @@ namespace KS_DRC
 
         private void SetCurrentDir()
         {
-            // File.Exists returns false for a directory, so this branch is taken only when
-            // _prj_dir names a file.
-            if (File.Exists(_prj_dir))
+            if (Directory.Exists(_prj_dir))
             {
                 System.Environment.CurrentDirectory = _prj_dir;
             }
@@ -304,9 +301,7 @@ namespace KS_DRC
                     Uri url_master = new Uri(_prj_dir);
                     Uri url_target = new Uri(path);
                     Uri real_url = url_master.MakeRelativeUri(url_target);
-                    ret_string = real_url.ToString();
-                    // Uri escapes characters such as spaces, for example "a b" becomes "a%20b",
-                    // and that escaping is not undone here.
+                    ret_string = Uri.UnescapeDataString(real_url.ToString());
                     ret_string = ret_string.Replace('/', '\\');
                 }
                 else

@@ -102,6 +102,11 @@ namespace KS_DRC
                 MessageBox.Show("[DGV2File] VALSANO Error  " + e.Source.ToString() + "が異常");
                 return "";
             }
+            catch (IOException e)
+            {
+                MessageBox.Show("[DGV2File] VALSANO Error  " + e.Message + "が異常");
+                return "";
+            }
         }
 
         public string Hyoji_DGV2File(ref DataGridView dgv1, ref DataGridView dgv2)
@@ -136,6 +141,11 @@ namespace KS_DRC
             catch (ArgumentException e)
             {
                 MessageBox.Show("[DGV2File] VALSANO Error  " + e.Source.ToString() + "が異常");
+                return "";
+            }
+            catch (IOException e)
+            {
+                MessageBox.Show("[DGV2File] VALSANO Error  " + e.Message + "が異常");
                 return "";
             }
         }
@@ -211,8 +221,8 @@ namespace KS_DRC
                     DataGridViewRow dgvr = dgv.CurrentRow;
                     string nowf = (string)dgvr.Cells[(int)cSCC.iDGV1.FilePath].Value;
                     // Folder paths must end in a backslash before they are converted; an empty
-                    // cell makes this throw.
-                    if (nowf.ElementAt(nowf.Length - 1) != '\\') { nowf += "\\"; }
+                    // folder ("") is the project folder itself.
+                    if (nowf.Length > 0 && nowf.ElementAt(nowf.Length - 1) != '\\') { nowf += "\\"; }
                     if ((string)dgvr.Cells[(int)cSCC.iDGV1.PathType].Value == "絶対")
                     {
                         string nowd = cKS_MODEL.PrjDir();
@@ -242,8 +252,8 @@ namespace KS_DRC
         {
             try
             {
-                // Keeps at least one row; the last row is normally the new-row placeholder.
-                if (dgv.RowCount > 1)
+                // Keeps at least one row, and never removes the new-row placeholder.
+                if (dgv.RowCount > 1 && !dgv.CurrentRow.IsNewRow)
                 {
                     DataGridViewRow dgvr = dgv.CurrentRow;
                     dgv.Rows.Remove(dgvr);
@@ -304,6 +314,7 @@ namespace KS_DRC
                     }
                     cKS_MODEL.SetFlag_Edit(true);
                 }
+                ofd.Dispose();
             }
             catch (ArgumentException e)
             {
@@ -437,8 +448,8 @@ namespace KS_DRC
                     nfname = System.IO.Path.GetFileName(npath);
                     ndir = System.IO.Path.GetDirectoryName(npath);
                     // Keeps the backslash-terminated folder form that LLString2FL expects when it
-                    // joins folder and name again.
-                    if (ndir.ElementAt(ndir.Length - 1) != '\\') { ndir += "\\"; }
+                    // joins folder and name again; a bare file name keeps an empty folder.
+                    if (ndir.Length > 0 && ndir.ElementAt(ndir.Length - 1) != '\\') { ndir += "\\"; }
                 }
                 List<string> slret = new List<string>();
                 foreach (cDGVCol cdgvc in cSCC.clDGV1)
@@ -555,9 +566,8 @@ namespace KS_DRC
                         if (j == (int)cSCC.iDGV1.FilePath)
                         {
                             string tfpath = v;
-                            // An empty path cell makes this throw ArgumentOutOfRangeException, and
-                            // then the whole list comes back empty.
-                            if (tfpath.ElementAt(tfpath.Length - 1) != '\\') { tfpath += "\\"; }
+                            // An empty folder ("") is the project folder itself, so only the name is kept.
+                            if (tfpath.Length > 0 && tfpath.ElementAt(tfpath.Length - 1) != '\\') { tfpath += "\\"; }
                             string tv = tfpath + tfname;
                             cf.Val.Add(new cBase(k, tv));
                         }

@@ -145,9 +145,7 @@ namespace KS_LIB
         {
             try
             {
-                // As in cPrjPath, File.Exists is false for directories, so a directory argument
-                // resets the current directory to ".".
-                if (File.Exists(dir))
+                if (Directory.Exists(dir))
                 {
                     System.Environment.CurrentDirectory = dir;
                 }
@@ -188,7 +186,7 @@ namespace KS_LIB
             }
         }
         /// <summary>
-        /// top_dir must be rooted and end in "\". Characters such as spaces come back URI-escaped.
+        /// top_dir must be rooted and end in "\".
         /// </summary>
         public static string Zettai2Soutai(string top_dir, string path)
         {
@@ -202,7 +200,7 @@ namespace KS_LIB
                     Uri url_master = new Uri(top_dir);
                     Uri url_target = new Uri(path);
                     Uri real_url = url_master.MakeRelativeUri(url_target);
-                    ret_string = real_url.ToString();
+                    ret_string = Uri.UnescapeDataString(real_url.ToString());
                     ret_string = ret_string.Replace('/', '\\');
                 }
                 else

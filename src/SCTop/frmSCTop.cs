@@ -47,7 +47,7 @@ namespace SCTop
         {
             try
             {
-                OpenFileDialog ofd = _ctrl.InitLoadOfd(cKS_MODEL.PrjPath(), true);
+                using (OpenFileDialog ofd = _ctrl.InitLoadOfd(cKS_MODEL.PrjPath(), true))
                 if (ofd.ShowDialog() == DialogResult.OK)
                 {
                     cKS_MODEL.SetPrjPath(ofd.FileName);
@@ -62,7 +62,7 @@ namespace SCTop
         {
             try
             {
-                SaveFileDialog sfd = _ctrl.InitSaveOfd(cKS_MODEL.PrjPath());
+                using (SaveFileDialog sfd = _ctrl.InitSaveOfd(cKS_MODEL.PrjPath()))
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
                     cKS_MODEL.SetPrjPath(sfd.FileName);
@@ -97,6 +97,8 @@ namespace SCTop
                 if (cKS_MODEL.Flag_Edit())
                 {
                     this.Text = _ctrl.Hyoji_DGV2File(ref dataGridView1, ref dataGridView2);
+                    //保存できなければ実行しない
+                    if (cKS_MODEL.Flag_Edit()) { return; }
                 }
                 string ng = _ctrl.RunSCT(_param_string);
                 if (ng == "")

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using KS_LIB;
 using Xunit;
 
@@ -62,6 +64,22 @@ namespace SCTop.Tests
             Assert.Equal("NET2:R1", c.ConB);
             Assert.Equal("NET2:U1", c.SeachValue("CON1"));
             Assert.Equal("NET2:R1", c.SeachValue("CON2"));
+        }
+
+        [Fact]
+        public void SetCurrentDirGoesToAnExistingFolder()
+        {
+            string cwd = Environment.CurrentDirectory;
+            string dir = Path.GetTempPath().TrimEnd('/');
+            try
+            {
+                cTools.SetCurrentDir(dir);
+                Assert.Equal(dir, Environment.CurrentDirectory);
+                Environment.CurrentDirectory = cwd;
+                new KS_DRC.cPrjPath().PrjPath(dir + "\\p.schkprj");
+                Assert.Equal(dir, Environment.CurrentDirectory.TrimEnd('\\'));
+            }
+            finally { Environment.CurrentDirectory = cwd; }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using KS_DRC;
@@ -17,6 +18,8 @@ namespace SCTop.Tests
         private DataGridView _dgv2 = new DataGridView();
         private readonly cKS_CTRL _ctrl = new cKS_CTRL();
         private readonly string _dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly Timer _closer = new Timer { Interval = 100 };
+        private int _boxes;
 
         public ProjectTests()
         {
@@ -26,6 +29,9 @@ namespace SCTop.Tests
             split.Panel2.Controls.Add(_dgv2);
             _form.Controls.Add(split);
             _form.Show();
+            // Closes each message box a step shows and counts it, so the test goes on.
+            _closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form).ToList()) { f.Close(); _boxes++; } };
+            _closer.Start();
             cKS_MODEL.SetPrjPath(_dir + "/");
             _ctrl.InitDGV(ref _dgv1, ref _dgv2);
             _ctrl.Hyoji_ClosePRJ(ref _dgv1, ref _dgv2);
@@ -33,6 +39,7 @@ namespace SCTop.Tests
 
         public void Dispose()
         {
+            _closer.Dispose();
             _form.Dispose();
             Directory.Delete(_dir, true);
         }
@@ -140,6 +147,11 @@ namespace SCTop.Tests
             Assert.True(cKS_MODEL.Flag_Edit());
 
             _dgv1.CurrentCell = _dgv1.Rows[0].Cells[(int)cSCC.iDGV1.Del];
+            _dgv1.CurrentCell = _dgv1.Rows[1].Cells[(int)cSCC.iDGV1.Del];
+            _ctrl.CellChangeDelButton(ref _dgv1);
+            Assert.Equal(2, _dgv1.RowCount);
+
+            _dgv1.CurrentCell = _dgv1.Rows[0].Cells[(int)cSCC.iDGV1.Del];
             _ctrl.CellChangeDelButton(ref _dgv1);
             _ctrl.CellChangeDelButton(ref _dgv1);
             Assert.Equal(1, _dgv1.RowCount);
@@ -148,18 +160,50 @@ namespace SCTop.Tests
         [Fact]
         public void PathTypeConvertsToRelativeAndBack()
         {
-            SavedProject("sub/c.etc");
-            DataGridViewRow row = _dgv1.Rows[0];
-            _dgv1.CurrentCell = row.Cells[(int)cSCC.iDGV1.PathType];
+            Directory.CreateDirectory(Path.Combine(_dir, "my sub"));
+            SavedProject("my sub/c.etc", "d.net");
 
-            row.Cells[(int)cSCC.iDGV1.PathType].Value = "相対";
-            _ctrl.CellChangePathType(ref _dgv1);
-            Assert.Equal("sub\\", Cell(0, cSCC.iDGV1.FilePath));
+            SetPathType(0, "相対");
+            Assert.Equal("my sub\\", Cell(0, cSCC.iDGV1.FilePath));
             Assert.True(cKS_MODEL.Flag_Edit());
+            SetPathType(0, "絶対");
+            Assert.Equal(_dir + "\\my sub\\", Cell(0, cSCC.iDGV1.FilePath));
 
-            row.Cells[(int)cSCC.iDGV1.PathType].Value = "絶対";
+            // A file in the project folder itself has an empty relative folder.
+            SetPathType(1, "相対");
+            Assert.Equal("", Cell(1, cSCC.iDGV1.FilePath));
+            _ctrl.Hyoji_DGV2File(ref _dgv1, ref _dgv2);
+            _ctrl.Hyoji_File2DGV(ref _dgv1, ref _dgv2);
+            Assert.Equal(3, _dgv1.RowCount);
+            Assert.Equal("d.net", Cell(1, cSCC.iDGV1.FileName));
+            Assert.Equal("相対", Cell(1, cSCC.iDGV1.PathType));
+            SetPathType(1, "絶対");
+            Assert.Equal(_dir + "\\", Cell(1, cSCC.iDGV1.FilePath));
+            Assert.Equal(0, _boxes);
+        }
+
+        // What picking a path type in the row's combo box does.
+        private void SetPathType(int row, string type)
+        {
+            _dgv1.CurrentCell = _dgv1.Rows[row].Cells[(int)cSCC.iDGV1.PathType];
+            _dgv1.CurrentCell.Value = type;
             _ctrl.CellChangePathType(ref _dgv1);
-            Assert.Equal(_dir + "\\sub\\", Cell(0, cSCC.iDGV1.FilePath));
+        }
+
+        [Fact]
+        public void FailedOpenOrSaveIsShownAndNotTakenAsDone()
+        {
+            SavedProject("a.net");
+            cKS_MODEL.SetPrjPath(Path.Combine(_dir, "none.schkprj"));
+            Assert.Equal("", _ctrl.Hyoji_File2DGV(ref _dgv1, ref _dgv2));
+            Assert.Equal(1, _boxes);
+
+            _dgv1.CurrentCell = _dgv1.Rows[0].Cells[(int)cSCC.iDGV1.Del];
+            _ctrl.CellChangeDelButton(ref _dgv1);
+            cKS_MODEL.SetPrjPath(Path.Combine(_dir, "none", "p.schkprj"));
+            Assert.Equal("", _ctrl.Hyoji_DGV2File(ref _dgv1, ref _dgv2));
+            Assert.Equal(2, _boxes);
+            Assert.True(cKS_MODEL.Flag_Edit());
         }
 
         [Fact]
