@@ -146,7 +146,6 @@ namespace SCTop.Tests
             Assert.Equal("b.bom", Cell(0, cSCC.iDGV1.FileName));
             Assert.True(cKS_MODEL.Flag_Edit());
 
-            _dgv1.CurrentCell = _dgv1.Rows[0].Cells[(int)cSCC.iDGV1.Del];
             _dgv1.CurrentCell = _dgv1.Rows[1].Cells[(int)cSCC.iDGV1.Del];
             _ctrl.CellChangeDelButton(ref _dgv1);
             Assert.Equal(2, _dgv1.RowCount);
