@@ -1,96 +1,110 @@
-using System.Collections.Generic;
+using System;
+using System.Windows.Forms;
+
+using KS_LIB;
+
 
 namespace KS_DRC
 {
-    public class cSCT
-    {
-        /// <summary>
-        /// Clears the pass mark on every stage so a new run starts with nothing marked done.
-        /// </summary>
-        public static void ResetPassed()
-        {
-            foreach (cMods m in cBL)
-            {
-                m.Passed(false);
-            }
-        }
-
-        /// <summary>
-        /// The list order is the order the stage programs appear in the chain, so inserting an
-        /// entry changes where it falls in the sequence; every path is relative to Lib\.
-        /// </summary>
-        public static List<cMods> cBL = new List<cMods>()
-        {
-            new cMods(@"Lib\", @"PrepBackUp.exe", @"PrepBackUp", ""),
-            new cMods(@"Lib\", @"PrjF2FL.exe", @"PrjF2FL",""),
-            new cMods(@"Lib\", @"PrjF2PPDTBDTM.exe", @"PrjF2PPDTBDTM",""),
-            new cMods(@"Lib\", @"NetF2UACA.exe", @"NetF2UACA",""),
-            new cMods(@"Lib\", @"EtcF2UACA.exe", @"EtcF2UACA",""),
-            new cMods(@"Lib\", @"BomF2UA.exe", @"BomF2UA",""),
-            new cMods(@"Lib\", @"PrepAnalysis.exe", @"PrepAnalysis",""),
-            new cMods(@"Lib\", @"DB2UA_User.exe", @"DB2UA_User",""),
-            new cMods(@"Lib\", @"PinAssign.exe", @"PinAssign",""),
-            new cMods(@"Lib\", @"AnalysisPow.exe", @"AnalysisPow",""),
-            new cMods(@"Lib\", @"PathSearchPow.exe", @"PathSearchPow",""),
-            new cMods(@"Lib\", @"Analysis.exe", @"Analysis",""),
-            new cMods(@"Lib\", @"PathSearchSig.exe", @"PathSearchSig",""),
-            new cMods(@"Lib\", @"PrepJudge.exe", @"PrepJudge",""),
-            new cMods(@"Lib\", @"JudgeObList.exe", @"JudgeObList",""),
-            new cMods(@"Lib\", @"HyokaObPow.exe", @"HyokaObPow",""),
-            new cMods(@"Lib\", @"PrepResult.exe", @"PrepResult",""),
-            new cMods(@"Lib\", @"Judge.exe", @"Judge",""),
-            new cMods(@"Lib\", @"OutputResult.exe", @"OutputResult",""),
-        };
-    }
     /// <summary>
-    /// One external stage program: its folder, exe name with and without extension, and a pass mark
-    /// for the current run.
+    /// Application-wide state: title, version, project extension, the application and project
+    /// paths, and the edit and file-exists flags.
     /// </summary>
-    public class cMods
+    class cKS_MODEL
     {
-        private bool _passed = false;
-        private string _dir = "";
-        private string _fname = "";//Exeファイル名 拡張子付き
-        private string _bname = "";//Exeファイル名 拡張子無し
-        private string _description = "";
+        private static string _apptitle = "ScoutChecker";
+        private static string _ver = "0.2.0.3";
 
-        public cMods(string dir, string fname, string bname, string description)
+
+        private static bool _flag_edit = false;
+        private static bool _flag_prj_file_exist = false;
+
+        private static string _ext = ".schkprj";
+        private static string _app_path = "";
+        private static string _prj_path = "";
+
+        public static void SetAppPath(string path)
         {
-            _dir = dir;
-            _fname = fname;
-            _bname = bname;
-            _description = description;
+            _app_path = path;
         }
         /// <summary>
-        /// Plain concatenation, so dir must already end in a backslash, e.g. "Lib\" + "Judge.exe".
+        /// The project file counts as existing whenever the path has a file-name part. The disk is
+        /// not checked.
         /// </summary>
-        public string Path()
+        public static void SetPrjPath(string path)
         {
-            return _dir + _fname;
+            try
+            {
+                _prj_path = path;
+                string tmp = KS_LIB.cTools.GetFileName(path);
+                if (tmp != "")
+                {
+                    _flag_prj_file_exist = true;
+                }
+                else
+                {
+                    _flag_prj_file_exist = false;
+                }
+            }
+            catch (ArgumentException Asx) { MessageBox.Show("[WaitCheckEnd] VALSANO Error  " + Asx.Source.ToString() + "が異常"); }
         }
-        public string Dir()
+
+       
+
+        public static void SetFlag_ExistPrjFile(bool flg)
         {
-            return _dir;
+            _flag_prj_file_exist = flg;
         }
-        public string Fname()
+        public static void SetFlag_Edit(bool flg)
         {
-            return _fname;
+            _flag_edit = flg;
         }
-        public string Bname()
+
+        /// <summary>
+        /// On exit, saves the full project path if there were edits or a project file is known.
+        /// Otherwise it saves only the directory.
+        /// </summary>
+        public static void FormClosed()
         {
-            return _bname;
+            try
+            {
+                if (Flag_Edit())
+                {
+                    // The edit flag takes priority, so the path is saved even when it has no file
+                    // name.
+                    SCTop.Settings1.Default.LastPath_PRJ = PrjPath();
+                    SCTop.Settings1.Default.Save();
+                }
+                else if (Flag_ExistPrjFile())
+                {
+                    SCTop.Settings1.Default.LastPath_PRJ = PrjPath();
+                    SCTop.Settings1.Default.Save();
+                }
+                else
+                {
+                    string tmp = PrjDir();
+                    SCTop.Settings1.Default.LastPath_PRJ =tmp;
+                    SCTop.Settings1.Default.Save();
+                }
+            }
+            catch (ArgumentException Asx) { MessageBox.Show("[InitLoadOfd] VALSANO Error  " + Asx.Source.ToString() + "が異常"); }
         }
-        public string Description()
-        {
-            return _description;
-        }
-        public void Passed(bool passed)
-        {
-            _passed = passed;
-        }
-        public bool Passed()
-        {
-            return _passed;
-        }
+
+
+        public static string Ext() { return _ext; }
+        public static string Ver() { return _ver; }
+        public static string AppTitle() { return _apptitle; }
+        public static string PrjPath() { return _prj_path; }
+        public static string PrjDir() { return cTools.GetDir(_prj_path); }
+        public static string PrjFileName() { return cTools.GetFileName(_prj_path); }
+
+        public static string AppPath() { return _app_path; }
+        public static string AppDir() { return cTools.GetDir(_app_path); }
+        public static string AppFileName() { return cTools.GetFileName(_app_path); }
+        
+
+        public static bool Flag_ExistPrjFile() { return _flag_prj_file_exist; }
+        public static bool Flag_Edit() { return _flag_edit; }
+
     }
 }

@@ -1,290 +1,235 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
+using System.Linq;
+using System.IO;
 
 namespace KS_LIB
 {
-    public class cBase : IComparable
+    /// <summary>
+    /// Static helpers for paths and reference strings.
+    /// </summary>
+    class cTools
     {
-        public cBase()
-        { }
-        public cBase(string k, string d)
-        {
-            K = k; D = d;
-        }
-        public string D { get; set; }
-        public string K { get; set; }
         /// <summary>
-        /// Orders by K, then by D when the keys are equal; obj must be a cBase, otherwise the cast
-        /// throws.
+        /// Returns the index of the first unit whose KEY equals keyname, or -1 if none does.
         /// </summary>
-        public int CompareTo(object obj)
+        public static int SearchUAKey(List<cUnit> ar, string keyname)
         {
-            if (((cBase)obj).K.Equals(K))
+            int ret = -1;
+            for (int i = 0; i < ar.Count; ++i)
             {
-                return String.Compare(this.D, ((cBase)obj).D);
+                if (ar[i].SeachValue("KEY") == keyname)
+                {
+                    ret = i;
+                    break;
+                }
+            }
+            return ret;
+
+        }
+
+
+        /// <summary>
+        /// Keeps the text before the first '.', for example "U1.3" gives "U1".
+        /// </summary>
+        public static string Pin2Ref(string tmp)
+        {
+            if (tmp.Contains('.'))
+            {
+                string ref_tmp = tmp.Substring(0, tmp.IndexOf('.'));
+                return ref_tmp;
             }
             else
             {
-                return String.Compare(this.K, ((cBase)obj).K);
+                return tmp;
             }
         }
-    }
-    public class cBaseArray
-    {
-        private List<cBase> _val = new List<cBase>();
-        public cBaseArray()
-        {
-        }
-        public List<cBase> Val
-        {
-            get { return _val; }
-            set { _val = value; }
-        }
         /// <summary>
-        /// Returns the first match only; a missing key gives the literal "NotMatch", which callers
-        /// test for instead of null.
+        /// Keeps the text before the first digit, for example "R12" gives "R". If the string starts
+        /// with a digit, the result is "".
         /// </summary>
-        public string SeachValue(string key)
+        public static string Ref2RefType(string tmp)
         {
-            foreach (cBase cb in Val)
+            char[] charNoList = { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
+            if (tmp.IndexOfAny(charNoList) != -1)
             {
-                if (cb.K.Equals(key))
-                {
-                    return cb.D;
-                }
-            }
-            return ("NotMatch");
-        }
-        /// <summary>
-        /// Returns 0 when an existing key was overwritten and 1 when a new pair was appended, so
-        /// keys set here stay unique.
-        /// </summary>
-        public int SetValue(string key, string dat)
-        {
-            foreach (cBase cb in Val)
-            {
-                if (cb.K.Equals(key))
-                {
-                    cb.D = dat ;
-                    return (0);
-                }
-            }
-            cBase cbnew = new cBase(key, dat);
-            Val.Add(cbnew);
-            return (1);
-        }
-        public void Clear()
-        {
-            _val.Clear();
-        }
-    }
-    public class cUnit : cBaseArray, IComparable
-    {
-        public cUnit()
-        {
-        }
-
-        public int CompareTo(object obj)
-        {
-            return String.Compare(this.SeachValue("REF") , ((cUnit)obj).SeachValue("REF"));
-        }
-        /// <summary>
-        /// Always appends REF and RTYPE and never replaces them, so calling it twice leaves
-        /// duplicates that SeachValue resolves to the first one.
-        /// </summary>
-        public void MakePin2Ref(string txt)
-        {
-            string ttt = this.SeachValue("TYPE");
-            if ((ttt == "Pin" && txt.Contains('.')) || ttt == "Ref")
-            {
-                this.Val.Add(new cBase("REF", cTools.Pin2Ref(txt)));
-                this.Val.Add(new cBase("RTYPE", cTools.Ref2RefType(txt)));
+                string ref_tmp = tmp.Substring(0, tmp.IndexOfAny(charNoList));
+                return ref_tmp;
             }
             else
             {
-                this.Val.Add(new cBase("REF", ""));
-                this.Val.Add(new cBase("RTYPE", "Non"));
+                return tmp;
             }
         }
-    }
-    public class cUnitArray
-    {
-        private List<cUnit> _ua = new List<cUnit>();
-        public cUnitArray()
-        {
-        }
-        public List<cUnit> UA
-        {
-            get { return _ua; }
-            set { _ua = value; }
-        }
+
         /// <summary>
-        /// Returns null when no unit has a matching KEY entry.
+        /// Writes one line per path to FullPath.txt in the current directory, joining the CON
+        /// values with a leading "-", for example "-a-b".
         /// </summary>
-        public cUnit SerchKey(string key)
+        public static void PrintPA(List<cPath> pa)
         {
-            foreach (cUnit cu in UA)
+            // 出力してみるかな（デバッグ用）
+            try
             {
-                foreach (cBase cb in cu.Val)
+                string filename = @"FullPath.txt";
+                List<string> res = new List<string>();
+
+                for (int i = 0; i < pa.Count; i++)
                 {
-                    if (cb.K.Equals("KEY") && cb.D.Equals(key))
+                    res.Add("");
+                    foreach (var buf in pa[i].Val)
                     {
-                        return cu;
+                        if (buf.K == "CON")
+                        {
+                            res[i] = res[i] + "-" + buf.D;
+                        }
                     }
                 }
+                File.Delete(filename);
+                System.IO.File.WriteAllLines(filename, res);
             }
-            return null;
-        }
-        /// <summary>
-        /// Prefixes every KEY with "sym:", e.g. "U1" becomes "NET1:U1", so units merged from
-        /// several files do not collide; calling it twice prefixes twice.
-        /// </summary>
-        public void AddFileSymbol(string sym)//unit_keyに修正して衝突を回避する
-        {
-            foreach (cUnit cu in UA)
+            catch (ArithmeticException a)
             {
-                foreach (cBase cb in cu.Val)
+                System.Windows.Forms.MessageBox.Show("Error PrintPAで失敗" + a);
+            }
+        }
+
+        /// <summary>
+        /// Returns the directory with a trailing "\", or "" when the path is null or empty or has
+        /// no directory part.
+        /// </summary>
+        public static string GetDir(string path)
+        {
+            try
+            {
+                string ret_dir = "";
+                // The null test comes after the empty test, but both use !=, so a null path never
+                // reaches GetDirectoryName.
+                if (path != string.Empty && path != null && Path.GetDirectoryName(path) != string.Empty && Path.GetDirectoryName(path) != null)
                 {
-                    if (cb.K.Equals("KEY"))
+                    ret_dir = Path.GetDirectoryName(path);
+                    if (ret_dir.ElementAt(ret_dir.Length - 1) != '\\')
                     {
-                        cb.D = sym + ":" + cb.D;
+                        ret_dir = ret_dir + '\\';
                     }
                 }
+                return ret_dir;
+            }
+            catch (ArithmeticException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error GetDirで失敗" + a);
+                return "";
             }
         }
-    }
-    public class cCon : cBaseArray, IComparable
-    {
-        public cCon()
-        { }
-        public int CompareTo(object obj)
+
+        public static string GetFileName(string path)
         {
-            return String.Compare(this.SeachValue("CTYPE"), ((cCon)obj).SeachValue("CTYPE"));
-        }
-        public string ConA { get; set; }
-        public string ConB { get; set; }
-        public bool Again { get; set; }
-    }
-    public class cConArray
-    {
-        private List<cCon> _ca = new List<cCon>();
-        public cConArray()
-        {
-        }
-        public List<cCon> CA
-        {
-            get { return _ca; }
-            set { _ca = value; }
-        }
-        /// <summary>
-        /// Gives connection ends the same "sym:" prefix as unit keys, so that after merging they
-        /// still point at the renamed units.
-        /// </summary>
-        public void AddFileSymbol(string sym)
-        {
-            foreach (cCon cc in _ca)
+            try
             {
-                cc.ConA = sym + ":" + cc.ConA;
-                cc.ConB = sym + ":" + cc.ConB;
-                foreach (cBase cb in cc.Val)
+                string ret_dir = "";
+                if (Path.GetFileName(path) != string.Empty && Path.GetFileName(path) != null)
                 {
-                    if (cb.K.Equals("CON1"))
-                    {
-                        cb.D = sym + ":" + cb.D;
-                    }
-                    else if (cb.K.Equals("CON2"))
-                    {
-                        cb.D = sym + ":" + cb.D;
-                    }
+                    ret_dir = Path.GetFileName(path);
+                }
+                return ret_dir;
+            }
+            catch (ArithmeticException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error GetDirで失敗" + a);
+                return "";
+            }
+        }
+
+        public static void SetCurrentDir(string dir)
+        {
+            try
+            {
+                if (Directory.Exists(dir))
+                {
+                    System.Environment.CurrentDirectory = dir;
+                }
+                else
+                {
+                    System.Environment.CurrentDirectory = ".";
                 }
             }
-        }
-    }
-    public class cPath : cBaseArray
-    {
-        public cPath(string key)
-        {
-            this.Val.Add(new cBase("CON", key));
-        }
-        public cPath(List<cBase> keyarray)
-        {
-            this.Val.AddRange(keyarray);
-        }
-    }
-    public class cFile : cBaseArray, IComparable
-    {
-        public cFile()
-        {
-        }
-        public int CompareTo(object obj)
-        {
-            return String.Compare(this.SeachValue("FTYPE"), ((cFile)obj).SeachValue("FTYPE"));
-        }
-    }
-    public class cTerm : cBase
-    {
-        public cTerm()
-        {
-        }
-    }
-    public class cNetList : ICloneable
-    {
-        private TreeNode _tn = null;
-        private string _filename = "";
-        private cUnitArray _ua = new cUnitArray();
-        private cConArray _ca = new cConArray();
-        private List<cPath> _pa = new List<cPath>();
-
-        public cNetList()
-        {
-        }
-        public cUnitArray UA
-        {
-            get { return _ua; }
-            set { _ua = value; }
-        }
-        public cConArray CA
-        {
-            get { return _ca; }
-            set { _ca = value; }
-        }
-        public List<cPath> PA
-        {
-            get { return _pa; }
-            set { _pa = value; }
+            catch (ArithmeticException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error SetCurrentDirで失敗" + a);
+            }
         }
 
-        public TreeNode TN
+        public static string Soutai2Zettai(string top_dir, string path)
         {
-            get { return _tn; }
-            set { _tn = value; }
+            try
+            {
+                string ret_string = "";
 
-        }
+                if (Path.IsPathRooted(path))
+                {
+                    ret_string = path;
+                }
+                else
+                {
+                    // top_dir must already end in "\", as GetDir returns it.
+                    ret_string = top_dir + path;
+                }
 
-        /// <summary>
-        /// Shallow copy: the clone shares the unit, connection and path lists, so changing either
-        /// object changes both.
-        /// </summary>
-        public Object Clone()
-        {
-            cNetList nl = new cNetList();
-            nl._filename = this._filename;
-            nl._ua = this._ua;
-            nl._ca = this._ca;
-            nl._pa = this._pa;
-            nl._tn = this._tn;
-            return nl;
+
+                return ret_string;
+            }
+            catch (ArithmeticException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error 変換で失敗" + a);
+                return path;
+            }
         }
         /// <summary>
-        /// Appends by reference; tmp's objects become shared with this list.
+        /// top_dir must be rooted and end in "\".
         /// </summary>
-        public void AddNet(cNetList tmp)
+        public static string Zettai2Soutai(string top_dir, string path)
         {
-            this._ua.UA.AddRange(tmp.UA.UA);
-            this._ca.CA.AddRange(tmp.CA.CA);
-            this._pa.AddRange(tmp.PA);
+            try
+            {
+                string ret_string = "";
+
+
+                if (Path.IsPathRooted(path))
+                {
+                    Uri url_master = new Uri(top_dir);
+                    Uri url_target = new Uri(path);
+                    Uri real_url = url_master.MakeRelativeUri(url_target);
+                    ret_string = Uri.UnescapeDataString(real_url.ToString());
+                    ret_string = ret_string.Replace('/', '\\');
+                }
+                else
+                {
+                    ret_string = path;
+                }
+
+                return ret_string;
+            }
+            catch (UriFormatException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error パスのフォーマットがおかしい" + a);
+                return path;
+            }
+            catch (ArithmeticException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error 変換で失敗" + a);
+                return path;
+            }
+            catch (ArgumentNullException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error 空のパスが指定された" + a);
+                return path;
+            }
+            catch (InvalidOperationException a)
+            {
+                System.Windows.Forms.MessageBox.Show("Error 相対パスがうまく指定できないので絶対パスにした" + a);
+                return path;
+            }
         }
     }
 }
