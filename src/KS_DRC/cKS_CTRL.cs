@@ -115,8 +115,7 @@ namespace KS_DRC
             {
                 string prj_path = cKS_MODEL.PrjPath();
                 List<List<string>> lls = _ctrldgv.DGV2LLString(ref dgv1);
-                // Reads grid 2 with column 0 as the key and column 1 as the value.
-                cBaseArray prjparam = _ctrldgv.DGV2BaseArray(ref dgv2, 0, 1);
+                cBaseArray prjparam = _ctrldgv.DGV2BaseArray(ref dgv2, (int)cSCC.iDGV2.Param, (int)cSCC.iDGV2.Value);
                 List<cFile> fl = LLString2FL(lls);
                 cPrj2Files cp2f = new cPrj2Files();
                 cp2f.PrjParam(prjparam);
@@ -285,8 +284,7 @@ namespace KS_DRC
                 else
                 {
                     ofd.Multiselect = false;
-                    // Column 4 is iDGV1.FileName.
-                    string ofname = (string)dgvr.Cells[4].Value;//ファイル名
+                    string ofname = (string)dgvr.Cells[(int)cSCC.iDGV1.FileName].Value;//ファイル名
                     getfn = (string)dgvr.Cells[(int)cSCC.iDGV1.FilePath].Value;
                     string nowd = cKS_MODEL.PrjDir();
                     getfn = cTools.Soutai2Zettai(nowd, getfn);
@@ -454,7 +452,7 @@ namespace KS_DRC
                 List<string> slret = new List<string>();
                 foreach (cDGVCol cdgvc in cSCC.clDGV1)
                 {
-                    if (cdgvc.CType() == 2)
+                    if (cdgvc.CType() == (int)cDGVCol.iCType.BTN)
                     {
                         slret.Add(cdgvc.Key());
                     }
@@ -515,7 +513,7 @@ namespace KS_DRC
         {
             try
             {
-                string sret = cSCC.sFType[0];
+                string sret = cSCC.sFType[(int)cSCC.iFType.NON];
                 foreach (string f in cSCC.sFType)
                 {
                     if (ftype == f)

@@ -21,19 +21,19 @@ namespace KS_DRC
         /// </summary>
         public static List<string> sPType = new List<string> { "絶対", "相対" };
         /// <summary>
-        /// One entry per iDGV1 member in the same order; CType 2 marks the button columns, whose
+        /// One entry per iDGV1 member in the same order; CType BTN marks the button columns, whose
         /// cell text MakeRow1 fills with the column key.
         /// </summary>
         public static List<cDGVCol> clDGV1 = new List<cDGVCol>{
-            new cDGVCol( "DEL", "DEL ", 2, true, new List<string>()),
-            new cDGVCol( "SET", "SET", 2, true, new List<string>()),
-            new cDGVCol( "FTYPE", "FTYPE", 4, true, cSCC.sFType),
-            new cDGVCol( "SYMBOL", "SYMBOL", 3, true, new List<string>()),
-            new cDGVCol( "FILENAME", "FILENAME", 3, true, new List<string>()),
-            new cDGVCol( "FORMAT", "FORMAT", 3, true, new List<string>()),
-            new cDGVCol( "DESCRIPTION", "DESCRIPTION", 3, true, new List<string>()),
-            new cDGVCol( "PATHTYPE", "PATHTYPE", 4, true, cSCC.sPType),
-            new cDGVCol( "FILEPATH", "FILEPATH", 3, true, new List<string>()),      
+            new cDGVCol( "DEL", "DEL ", (int)cDGVCol.iCType.BTN, true, new List<string>()),
+            new cDGVCol( "SET", "SET", (int)cDGVCol.iCType.BTN, true, new List<string>()),
+            new cDGVCol( "FTYPE", "FTYPE", (int)cDGVCol.iCType.LST, true, cSCC.sFType),
+            new cDGVCol( "SYMBOL", "SYMBOL", (int)cDGVCol.iCType.TXT, true, new List<string>()),
+            new cDGVCol( "FILENAME", "FILENAME", (int)cDGVCol.iCType.TXT, true, new List<string>()),
+            new cDGVCol( "FORMAT", "FORMAT", (int)cDGVCol.iCType.TXT, true, new List<string>()),
+            new cDGVCol( "DESCRIPTION", "DESCRIPTION", (int)cDGVCol.iCType.TXT, true, new List<string>()),
+            new cDGVCol( "PATHTYPE", "PATHTYPE", (int)cDGVCol.iCType.LST, true, cSCC.sPType),
+            new cDGVCol( "FILEPATH", "FILEPATH", (int)cDGVCol.iCType.TXT, true, new List<string>()),      
         };
         /// <summary>
         /// Values run 0 to 7 in the same order as sFType.
@@ -48,9 +48,9 @@ namespace KS_DRC
         /// </summary>
         public enum iDGV2 { Param, Value, Description, };
         public static List<cDGVCol> clDGV2 = new List<cDGVCol>{
-            new cDGVCol( iDGV2.Param.ToString(), "Param", 3, true, new List<string>()),
-            new cDGVCol( iDGV2.Value.ToString(), "Value", 3, true, new List<string>()),
-           new cDGVCol( iDGV2.Description.ToString(), "Description", 3, true, new List<string>()),
+            new cDGVCol( iDGV2.Param.ToString(), "Param", (int)cDGVCol.iCType.TXT, true, new List<string>()),
+            new cDGVCol( iDGV2.Value.ToString(), "Value", (int)cDGVCol.iCType.TXT, true, new List<string>()),
+           new cDGVCol( iDGV2.Description.ToString(), "Description", (int)cDGVCol.iCType.TXT, true, new List<string>()),
         };
 
         /// <summary>
