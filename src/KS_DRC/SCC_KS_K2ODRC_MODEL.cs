@@ -135,12 +135,11 @@ namespace KS_DRC
                             //プロジェクトパラメータリスト
                             string tmp0 = buf.Substring(cSCC.token_prjparam.Length, buf.Length - (cSCC.token_prjparam.Length));
                             string[] tmp1 = tmp0.Split(',');
-                            foreach (string tmp2_1 in tmp1)
+                            foreach (string item in tmp1)
                             {
-                                string tmp2 = tmp2_1;
                                 // Tabs are removed from the whole item, and spaces only from the
                                 // name. Values keep their spaces.
-                                tmp2 = Regex.Replace(tmp2, @"\t", "");
+                                string tmp2 = Regex.Replace(item, @"\t", "");
                                 if (tmp2.Length > 0)
                                 {
                                     if (tmp2.Contains(':'))

@@ -276,10 +276,8 @@ namespace KS_DRC
                 if (dgvr.IsNewRow)
                 {
                     ofd.Multiselect = true;
-                    string nowd = cKS_MODEL.PrjDir();//ファイルパス
-                    getfn = nowd;
-                    nowd = cKS_MODEL.PrjPath();//ファイル名（とりあえずプロジェクトファイルでも指定しておく)
-                    ofd.FileName = nowd;
+                    getfn = cKS_MODEL.PrjDir();//ファイルパス
+                    ofd.FileName = cKS_MODEL.PrjPath();//ファイル名（とりあえずプロジェクトファイルでも指定しておく)
                 }
                 else
                 {
@@ -291,8 +289,7 @@ namespace KS_DRC
                     ofname = cTools.GetFileName(ofname);       //ファイル名
                     MessageBox.Show("GetDirectoryName " + getfn);
                     MessageBox.Show("GetFileName " + ofname);
-                    nowd = getfn +ofname;
-                    ofd.FileName = nowd;//ファイル名
+                    ofd.FileName = getfn +ofname;//ファイル名
                 }
                 ofd.InitialDirectory = getfn;
                 //読み込まれたものをセットする
@@ -559,7 +556,6 @@ namespace KS_DRC
                     for (int j = 0; j < cSCC.clDGV1.Count; j++)
                     {
                         string k = cSCC.clDGV1[j].Key();
-                        int c = cSCC.clDGV1[j].CType();
                         string v = lls[i][j];
                         if (j == (int)cSCC.iDGV1.FilePath)
                         {

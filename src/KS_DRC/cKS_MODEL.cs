@@ -82,8 +82,7 @@ namespace KS_DRC
                 }
                 else
                 {
-                    string tmp = PrjDir();
-                    SCTop.Settings1.Default.LastPath_PRJ =tmp;
+                    SCTop.Settings1.Default.LastPath_PRJ = PrjDir();
                     SCTop.Settings1.Default.Save();
                 }
             }

@@ -37,8 +37,7 @@ namespace KS_LIB
         {
             if (tmp.Contains('.'))
             {
-                string ref_tmp = tmp.Substring(0, tmp.IndexOf('.'));
-                return ref_tmp;
+                return tmp.Substring(0, tmp.IndexOf('.'));
             }
             else
             {
@@ -54,8 +53,7 @@ namespace KS_LIB
             char[] charNoList = { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
             if (tmp.IndexOfAny(charNoList) != -1)
             {
-                string ref_tmp = tmp.Substring(0, tmp.IndexOfAny(charNoList));
-                return ref_tmp;
+                return tmp.Substring(0, tmp.IndexOfAny(charNoList));
             }
             else
             {

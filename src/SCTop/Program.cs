@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.IO;
 
 namespace SCTop
 {
@@ -22,27 +21,16 @@ namespace SCTop
 
 
 
-            string st = Directory.GetCurrentDirectory();
-
-            string Command = "\"" + Application.ExecutablePath + "\"" + " -projectpath \"%1\"";
-
-            string sA = Application.ProductName;
-
-            string pPath = Application.ExecutablePath;
-
             string[] cmds = Environment.GetCommandLineArgs();
 
             string StartFile = "";
             bool isStartFile = false;
             string ParamString = "";
             bool isParam = false;
-            string be = "";
             // The first element is the executable path, which never contains either flag. A flag
             // stays set until the other flag is seen, so every later argument replaces its value
             // and the last argument after it is the one used.
             foreach (string cmd in cmds) {
-
-                be = be + cmd;
 
                 if (cmd.Contains("-projectpath")) {
                     isStartFile = true;
