@@ -96,8 +96,8 @@ namespace KS_LIB
         /// </summary>
         public void MakePin2Ref(string txt)
         {
-            string ttt = this.SeachValue("TYPE");
-            if ((ttt == "Pin" && txt.Contains('.')) || ttt == "Ref")
+            string utype = this.SeachValue("TYPE");
+            if ((utype == "Pin" && txt.Contains('.')) || utype == "Ref")
             {
                 this.Val.Add(new cBase("REF", cTools.Pin2Ref(txt)));
                 this.Val.Add(new cBase("RTYPE", cTools.Ref2RefType(txt)));

@@ -125,12 +125,12 @@ namespace KS_LIB
         {
             try
             {
-                string ret_dir = "";
+                string ret_fname = "";
                 if (Path.GetFileName(path) != string.Empty && Path.GetFileName(path) != null)
                 {
-                    ret_dir = Path.GetFileName(path);
+                    ret_fname = Path.GetFileName(path);
                 }
-                return ret_dir;
+                return ret_fname;
             }
             catch (ArithmeticException a)
             {
